@@ -1,0 +1,126 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Collections.Concurrent;
+
+namespace ProPresenterCore.ProCore.Interop
+{
+    #region Dependencies
+
+    #pragma warning disable CA1049, CA1311, CA1401, CA1707, CA1810, CA1815, CA1819, CA2101
+
+    
+    #endregion
+
+    /// <summary>
+    /// Wraps a 16-byte native color of four floats; memory is freed only when this instance
+    /// allocated it.
+    /// </summary>
+    public unsafe class ProColor : IDisposable
+    {
+        /// <summary>
+        /// Channel order must match native code: r, g, b, a at 0, 4, 8, 12.
+        /// </summary>
+        [StructLayout(LayoutKind.Explicit, Size = 16)]
+        public struct __Internal
+        {
+            [FieldOffset(0)]
+            internal float r;
+
+            [FieldOffset(4)]
+            internal float g;
+
+            [FieldOffset(8)]
+            internal float b;
+
+            [FieldOffset(12)]
+            internal float a;
+        }
+        
+        
+        protected int __PointerAdjustment;
+        protected void*[] __OriginalVTables;
+        /// <summary>
+        /// Only owned instances are registered; Dispose removes the entry.
+        /// </summary>
+        internal static readonly System.Collections.Concurrent.ConcurrentDictionary<IntPtr, ProColor> NativeToManagedMap = new ConcurrentDictionary<IntPtr, ProColor>();
+
+        protected bool __ownsNativeInstance;
+
+        internal static ProColor __CreateInstance(IntPtr native, bool skipVTables = false)
+        {
+            return new ProColor((void*) native, skipVTables);
+        }
+
+        internal static ProColor __CreateInstance(__Internal native, bool skipVTables = false)
+        {
+            return new ProColor(native, skipVTables);
+        }
+
+        /// <summary>
+        /// The allocated copy belongs to the instance built from it.
+        /// </summary>
+        private static void* __CopyValue(__Internal native)
+        {
+            var ret = Marshal.AllocHGlobal(sizeof(__Internal));
+            *(__Internal*) ret = native;
+            return (void*) ret;
+        }
+
+        private ProColor(__Internal native, bool skipVTables = false)
+            : this(__CopyValue(native), skipVTables)
+        {
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
+        }
+
+        /// <summary>
+        /// Borrowed pointers are not owned or registered; null leaves __Instance zero.
+        /// </summary>
+        protected ProColor(void* native, bool skipVTables = false)
+        {
+            if (native == null)
+                return;
+            __Instance = new IntPtr(native);
+        }
+
+        public ProColor()
+        {
+            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
+        }
+
+        ~ProColor()
+        {
+            Dispose(false);
+        }
+
+        /// <summary>
+        /// A second call returns early; only owned memory is freed.
+        /// </summary>
+        public virtual void Dispose(bool disposing)
+        {
+            if (__Instance == IntPtr.Zero)
+                return;
+            ProColor ignored;
+            NativeToManagedMap.TryRemove(__Instance, out ignored);
+            if (__ownsNativeInstance)
+                Marshal.FreeHGlobal(__Instance);
+            __Instance = IntPtr.Zero;
+        }
+        
+        
+        
+        
+        public IntPtr __Instance { get; protected set; }
+
+        
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

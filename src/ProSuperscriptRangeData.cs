@@ -1,0 +1,110 @@
+namespace ProPresenterCore.ProCore.Interop
+{
+    using System;
+    using System.Runtime.InteropServices;
+    using __Delegate = global::System.Delegate;
+    using __IntPtr = global::System.IntPtr;
+
+    /// <summary>
+    /// Managed wrapper over the native block that ProChords.ChordTranspose receives; it frees that
+    /// block only when it allocated the block itself.
+    /// </summary>
+    public unsafe class ProSuperscriptRangeData : global::System.IDisposable
+    {
+        /// <summary>
+        /// The declared size is 36 bytes even though the count at offset 0 and the pointer at
+        /// offset 4 fill only 12 on a 64-bit process; the native side must agree on this layout.
+        /// </summary>
+        [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Explicit, Size = 36)]
+        public struct __Internal
+        {
+            [global::System.Runtime.InteropServices.FieldOffset(0)]
+            internal uint rangeCount;
+
+            [global::System.Runtime.InteropServices.FieldOffset(4)]
+            internal global::System.IntPtr ranges;
+        }
+
+        public global::System.IntPtr __Instance { get; protected set; }
+
+        protected int __PointerAdjustment;
+        /// <summary>
+        /// Maps each native address to the wrapper that owns it; entries are added only for blocks
+        /// this class allocated and are removed in Dispose.
+        /// </summary>
+        internal static readonly System.Collections.Concurrent.ConcurrentDictionary<IntPtr, ProSuperscriptRangeData> NativeToManagedMap = new System.Collections.Concurrent.ConcurrentDictionary<IntPtr, ProSuperscriptRangeData>();
+
+        protected void*[] __OriginalVTables;
+
+        protected bool __ownsNativeInstance;
+
+        internal static ProSuperscriptRangeData __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
+        {
+            return new ProSuperscriptRangeData(native.ToPointer(), skipVTables);
+        }
+
+        internal static ProSuperscriptRangeData __CreateInstance(ProSuperscriptRangeData.__Internal native, bool skipVTables = false)
+        {
+            return new ProSuperscriptRangeData(native, skipVTables);
+        }
+
+        private static void* __CopyValue(ProSuperscriptRangeData.__Internal native)
+        {
+            // All 36 declared bytes are allocated and copied, so the new block matches the
+            // declared size.
+            var ret = Marshal.AllocHGlobal(sizeof(ProSuperscriptRangeData.__Internal));
+            *(ProSuperscriptRangeData.__Internal*) ret = native;
+            return ret.ToPointer();
+        }
+
+        private ProSuperscriptRangeData(ProSuperscriptRangeData.__Internal native, bool skipVTables = false)
+            : this(__CopyValue(native), skipVTables)
+        {
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
+        }
+
+        /// <summary>
+        /// Wraps an existing block without taking ownership or registering it; a null pointer
+        /// leaves __Instance at zero.
+        /// </summary>
+        protected ProSuperscriptRangeData(void* native, bool skipVTables = false)
+        {
+            if (native == null)
+                return;
+            __Instance = new global::System.IntPtr(native);
+        }
+
+        public ProSuperscriptRangeData()
+        {
+            __Instance = Marshal.AllocHGlobal(sizeof(ProSuperscriptRangeData.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
+        }
+
+        ~ProSuperscriptRangeData()
+        {
+            Dispose(disposing: false);
+        }
+
+        public void Dispose()
+        {
+            Dispose(disposing: true);
+            GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Only this block is freed; the array that ranges points to is left as it is.
+        /// </summary>
+        public virtual void Dispose(bool disposing)
+        {
+            if (__Instance == IntPtr.Zero)
+                return;
+            ProSuperscriptRangeData __dummy;
+            NativeToManagedMap.TryRemove(__Instance, out __dummy);
+            if (__ownsNativeInstance)
+                Marshal.FreeHGlobal(__Instance);
+            __Instance = IntPtr.Zero;
+        }
+    }
+}
