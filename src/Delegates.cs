@@ -1,6 +1,6 @@
 using Pro.SerializationInterop;
 using Pro.SerializationInterop.RVProtoData;
-using Pro.SerializationInterop.RVProtoData.Action.Types;
+using static Pro.SerializationInterop.RVProtoData.Action.Types;
 
 namespace ProPresenterCore.ProCore.Interop
 {

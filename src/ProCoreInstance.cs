@@ -3,7 +3,6 @@ using Pro.Common.Collections;
 using Pro.Common.Logging;
 using Pro.Common.Time;
 using Pro.Common.Versioning;
-using Pro.SerializationInterop.Extensions;
 using Pro.SerializationInterop.RVProtoData;
 using static Pro.SerializationInterop.RVProtoData.Action.Types;
 using static Pro.SerializationInterop.RVProtoData.Graphics.Types;
@@ -94,7 +93,7 @@ namespace ProPresenterCore.ProCore.Interop
 			createInfo.NdiFinderSettings.Groups = ndiInputGroups;
 			createInfo.NdiFinderSettings.ExtraIPs = ndiExtraIPs;
 			createInfo.RenderMode = ProCoreRenderMode.GL;
-			createInfo.RenderStatsLevel = showAdvancedOnScreenStats ? ProCoreRenderStatsLevel.Advanced : ProCoreRenderStatsLevel.None;
+			createInfo.RenderStatsLevel = showAdvancedOnScreenStats ? ProCoreRenderStatsLevel.Advanced : ProCoreRenderStatsLevel.Normal;
 			// A no-op delegate replaces a null handler so the engine always has a callable message
 			// function.
 			_messageCallback = messageHandler ?? delegate { };
@@ -342,9 +341,9 @@ namespace ProPresenterCore.ProCore.Interop
 				var resourceAddress = new ResourceAddress(rawResourceAddress);
 				InvokeOnDispatcherAsync(() =>
 				{
-					// The wrapper is created with isOwner set to false over the managed copy, so
-					// disposing it does not free any memory that belongs to the engine.
-					using var transportStatus = ProTransportStatus.__CreateInstance(copyForDispatch, isOwner: false);
+					// The wrapper owns a fresh copy of the managed copy, so disposing it does not
+					// free any memory that belongs to the engine.
+					using var transportStatus = ProTransportStatus.__CreateInstance(copyForDispatch, false);
 					TransportStatusChanged?.Invoke(resourceAddress, transportStatus);
 				});
 			});
@@ -357,7 +356,7 @@ namespace ProPresenterCore.ProCore.Interop
 				var copyForDispatch = *(ProAudioInputStatus.__Internal*)rawInputStatus.ToPointer();
 				InvokeOnDispatcherAsync(() =>
 				{
-					using var audioInputStatus = ProAudioInputStatus.__CreateInstance(copyForDispatch, isOwner: false);
+					using var audioInputStatus = ProAudioInputStatus.__CreateInstance(copyForDispatch, false);
 					AudioInputStatusChanged?.Invoke(audioInputStatus);
 				});
 			});
@@ -370,7 +369,7 @@ namespace ProPresenterCore.ProCore.Interop
 				var copyForDispatch = *(ProScreenCaptureStatus.__Internal*)rawStatus.ToPointer();
 				InvokeOnDispatcherAsync(() =>
 				{
-					using var status = ProScreenCaptureStatus.__CreateInstance(copyForDispatch, isOwner: false);
+					using var status = ProScreenCaptureStatus.__CreateInstance(copyForDispatch, false);
 					ScreenCaptureStatusChanged?.Invoke(status);
 				});
 			});
@@ -470,13 +469,20 @@ namespace ProPresenterCore.ProCore.Interop
 		}
 		#endregion ProCore Callbacks
 
-		private void TriggerTransferCallback(IntPtr rawAddress, IntPtr rawRequest, IntPtr userData)
+		private unsafe void TriggerTransferCallback(IntPtr rawAddress, IntPtr rawRequest, IntPtr userData)
 		{
 			CatchException(() =>
 			{
-				// Trigger transfers use the base class's Invoke rather than this class's
-				// dispatcher helpers, so the handler receives the raw native pointers directly.
-				Invoke(() => TriggerTransferHandler?.Invoke(rawAddress, rawRequest));
+				// Like ImageRequestCallback, the handler runs synchronously on the dispatcher, and
+				// Apply then writes its answer back while the native transfer is still valid. A
+				// transfer type without a managed class is not handed on.
+				var address = new TriggerAddress(rawAddress);
+				var transfer = TriggerTransfer.FromNative((ProTriggerTransfer.__Internal*)rawRequest.ToPointer());
+				if (transfer != null)
+				{
+					InvokeOnDispatcher(() => TriggerTransferHandler?.Invoke(address, transfer));
+					transfer.Apply();
+				}
 			});
 		}
 
@@ -709,7 +715,7 @@ namespace ProPresenterCore.ProCore.Interop
 			ProEnumerateDevicesCallback callback =
 				(nativePtr, userData) =>
 				{
-					using var device = ProVideoOutputDevice.__CreateInstance(nativePtr, isOwner: false);
+					using var device = ProVideoOutputDevice.__CreateInstance(nativePtr, false);
 					deviceAction(device);
 				};
 
@@ -726,7 +732,7 @@ namespace ProPresenterCore.ProCore.Interop
 			ProEnumerateDevicesCallback callback =
 				(nativePtr, userData) =>
 				{
-					using var device = ProVideoInputDevice.__CreateInstance(nativePtr, isOwner: false);
+					using var device = ProVideoInputDevice.__CreateInstance(nativePtr, false);
 					deviceAction(device);
 				};
 
@@ -743,7 +749,7 @@ namespace ProPresenterCore.ProCore.Interop
 			ProEnumerateDevicesCallback callback =
 				(nativePtr, userData) =>
 				{
-					using var device = ProAudioDevice.__CreateInstance(nativePtr, isOwner: false);
+					using var device = ProAudioDevice.__CreateInstance(nativePtr, false);
 					deviceAction(device);
 				};
 
@@ -760,7 +766,7 @@ namespace ProPresenterCore.ProCore.Interop
 			ProEnumerateDevicesCallback callback =
 				(nativePtr, userData) =>
 				{
-					using var device = ProAudioDevice.__CreateInstance(nativePtr, isOwner: false);
+					using var device = ProAudioDevice.__CreateInstance(nativePtr, false);
 					deviceAction(device);
 				};
 
@@ -778,7 +784,7 @@ namespace ProPresenterCore.ProCore.Interop
 			ProEnumerateNDIModesCallback callback =
 				(nativePtr,userData) =>
 				{
-					using var mode = ProVideoMode.__CreateInstance(nativePtr, isOwner: false);
+					using var mode = ProVideoMode.__CreateInstance(nativePtr, false);
 					modeAction(mode);
 				};
 

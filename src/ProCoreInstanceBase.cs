@@ -779,6 +779,16 @@ namespace ProPresenterCore.ProCore.Interop
             return __ret;
         }
         
+        public global::ProPresenterCore.ProCore.Interop.ProResult StartScreenCapture(global::System.IntPtr serializedStream, int serializedSize, ref int errorCode)
+        {
+            fixed (int* __errorCode2 = &errorCode)
+            {
+                var __arg2 = __errorCode2;
+                var __ret = ProCoreInstanceBase.__Internal.StartScreenCapture((__Instance + __PointerAdjustment), serializedStream, serializedSize, __arg2);
+                return __ret;
+            }
+        }
+        
         public global::ProPresenterCore.ProCore.Interop.ProResult StopScreenCapture(global::ProPresenterCore.ProCore.Interop.ProUUID streamID)
         {
             var __arg0 = streamID is null ? global::System.IntPtr.Zero : streamID.__Instance;

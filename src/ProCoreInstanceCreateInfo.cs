@@ -221,5 +221,467 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = IntPtr.Zero;
         }
+        /// <summary>
+        /// The version record is stored by value: setting it copies the given record into this block.
+        /// </summary>
+        public ProVersionInformation VersionInformation
+        {
+            get
+            {
+                return ProVersionInformation.__CreateInstance(new IntPtr(&((__Internal*)__Instance)->versionInformation));
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->versionInformation = *(ProVersionInformation.__Internal*) value.__Instance;
+            }
+        }
+
+        /// <summary>
+        /// A wrapper over the finder settings inside this block, so setting its properties writes
+        /// into the create info itself.
+        /// </summary>
+        public ProNDIFinderSettings NdiFinderSettings
+        {
+            get
+            {
+                return ProNDIFinderSettings.__CreateInstance(new IntPtr(&((__Internal*)__Instance)->ndiFinderSettings));
+            }
+        }
+
+        public ProCoreRenderMode RenderMode
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->renderMode;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->renderMode = value;
+            }
+        }
+
+        public ProCoreRenderStatsLevel RenderStatsLevel
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->renderStatsLevel;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->renderStatsLevel = value;
+            }
+        }
+
+        /// <summary>
+        /// Stores the delegate's function pointer only: the caller keeps the delegate alive for as
+        /// long as the engine may call it.
+        /// </summary>
+        public ProMessageCallback MessageCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->messageCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProMessageCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->messageCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr MessageCallbackUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->messageCallbackUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->messageCallbackUserData = value;
+            }
+        }
+
+        public ProAnalyticCallback AnalyticCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->analyticCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProAnalyticCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->analyticCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr AnalyticCallbackUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->analyticCallbackUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->analyticCallbackUserData = value;
+            }
+        }
+
+        public ProTriggerTransferCallback TriggerTransferCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->triggerTransferCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProTriggerTransferCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->triggerTransferCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr TriggerTransferUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->triggerTransferUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->triggerTransferUserData = value;
+            }
+        }
+
+        public ProOperationStateChangedCallback OperationStateCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->operationStateCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProOperationStateChangedCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->operationStateCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr OperationStateUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->operationStateUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->operationStateUserData = value;
+            }
+        }
+
+        public ProResourceStateChangedCallback ResourceStateCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->resourceStateCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProResourceStateChangedCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->resourceStateCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr ResourceStateUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->resourceStateUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->resourceStateUserData = value;
+            }
+        }
+
+        public ProTransportStatusChangedCallback TransportStatusCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->transportStatusCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProTransportStatusChangedCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->transportStatusCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr TransportStatusUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->transportStatusUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->transportStatusUserData = value;
+            }
+        }
+
+        public ProAudioInputStatusChangedCallback AudioInputStatusCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->audioInputStatusCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProAudioInputStatusChangedCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->audioInputStatusCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr AudioInputStatusUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->audioInputStatusUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->audioInputStatusUserData = value;
+            }
+        }
+
+        public ProScreenCaptureStatusChangedCallback ScreenCaptureStatusCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->screenCaptureStatusCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProScreenCaptureStatusChangedCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->screenCaptureStatusCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr ScreenCaptureStatusUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->screenCaptureStatusUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->screenCaptureStatusUserData = value;
+            }
+        }
+
+        public ProResiCallback ResiCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->resiCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProResiCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->resiCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr ResiCallbackUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->resiCallbackUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->resiCallbackUserData = value;
+            }
+        }
+
+        public ProCloseDisplayButtonClickedCallback CloseDisplayButtonCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->closeDisplayButtonCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProCloseDisplayButtonClickedCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->closeDisplayButtonCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr CloseDisplayButtonUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->closeDisplayButtonUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->closeDisplayButtonUserData = value;
+            }
+        }
+
+        public ProCommunicationCallback CommunicationCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->communicationCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProCommunicationCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->communicationCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr CommunicationUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->communicationUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->communicationUserData = value;
+            }
+        }
+
+        public ProVideoInputStatusChangedCallback VideoInputCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->videoInputCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProVideoInputStatusChangedCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->videoInputCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr VideoInputUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->videoInputUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->videoInputUserData = value;
+            }
+        }
+
+        public ProAudioInputActionCallback AudioInputActionCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->audioInputActionCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProAudioInputActionCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->audioInputActionCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr AudioInputActionUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->audioInputActionUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->audioInputActionUserData = value;
+            }
+        }
+
+        public ProImageRequestCallback ImageRequestCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->imageRequestCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProImageRequestCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->imageRequestCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr ImageRequestCallbackUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->imageRequestCallbackUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->imageRequestCallbackUserData = value;
+            }
+        }
+
+        public ProStopTimelineCallback StopTimelineCallback
+        {
+            get
+            {
+                var __ptr = ((__Internal*)__Instance)->stopTimelineCallback;
+                return __ptr == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<ProStopTimelineCallback>(__ptr);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->stopTimelineCallback = value == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(value);
+            }
+        }
+
+        public IntPtr StopTimelineCallbackUserData
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->stopTimelineCallbackUserData;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->stopTimelineCallbackUserData = value;
+            }
+        }
     }
 }

@@ -121,5 +121,56 @@ namespace ProPresenterCore.ProCore.Interop
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+        public float Left
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->left;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->left = value;
+            }
+        }
+
+        public float Right
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->right;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->right = value;
+            }
+        }
+
+        public float Top
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->top;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->top = value;
+            }
+        }
+
+        public float Bottom
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->bottom;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->bottom = value;
+            }
+        }
     }
 }

@@ -110,5 +110,49 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = IntPtr.Zero;
         }
+        public bool ShowLocalSources
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->showLocalSources != 0;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->showLocalSources = (uint) (value ? 1 : 0);
+            }
+        }
+
+        /// <summary>
+        /// Sent to the engine as a UTF-8 C string from the transfer allocator.
+        /// </summary>
+        public string Groups
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(((__Internal*)__Instance)->groups);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->groups = global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringToCString(value);
+            }
+        }
+
+        /// <summary>
+        /// Sent to the engine as a UTF-8 C string from the transfer allocator.
+        /// </summary>
+        public string ExtraIPs
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(((__Internal*)__Instance)->extraIPs);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->extraIPs = global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringToCString(value);
+            }
+        }
     }
 }

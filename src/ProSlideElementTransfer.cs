@@ -36,7 +36,7 @@ namespace ProPresenterCore.ProCore.Interop
 
             // bool
             [FieldOffset(28)]
-            internal uint videoLooping;
+            internal uint presentationVideoLooping;
 
             // bool
             [FieldOffset(32)]

@@ -114,5 +114,24 @@ namespace ProPresenterCore.ProCore.Interop
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+        /// <summary>
+        /// The 16 bytes of the id; setting it copies the first 16 bytes of the given array.
+        /// </summary>
+        public byte[] Bytes
+        {
+            get
+            {
+                var __value = new byte[16];
+                for (var i = 0; i < 16; i++)
+                    __value[i] = ((__Internal*)__Instance)->bytes[i];
+                return __value;
+            }
+
+            set
+            {
+                for (var i = 0; i < 16; i++)
+                    ((__Internal*)__Instance)->bytes[i] = value[i];
+            }
+        }
     }
 }

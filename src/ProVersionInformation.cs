@@ -125,5 +125,56 @@ namespace ProPresenterCore.ProCore.Interop
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+        public int MajorVersion
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->majorVersion;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->majorVersion = value;
+            }
+        }
+
+        public int MinorVersion
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->minorVersion;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->minorVersion = value;
+            }
+        }
+
+        public int PatchVersion
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->patchVersion;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->patchVersion = value;
+            }
+        }
+
+        public int Build
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->build;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->build = value;
+            }
+        }
     }
 }

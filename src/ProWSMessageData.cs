@@ -104,5 +104,43 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = IntPtr.Zero;
         }
+        public IntPtr Buffer
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->buffer;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->buffer = value;
+            }
+        }
+
+        public ulong Length
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->length;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->length = value;
+            }
+        }
+
+        public ProWSDataType DataType
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->dataType;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->dataType = value;
+            }
+        }
     }
 }

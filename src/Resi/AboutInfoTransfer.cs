@@ -7,6 +7,15 @@ namespace ProPresenterCore.ProCore.Interop.Resi
     /// </summary>
     public class AboutInfoTransfer : Transfer
     {
+        /// <summary>
+        /// Reads the about-info record that follows the common transfer header.
+        /// </summary>
+        internal unsafe AboutInfoTransfer(ProResiTransfer.__Internal* native)
+            : base(ToSuccess(native->success), native->type)
+        {
+            AboutInfo = new AboutInfo(((ProResiTransferAboutInfo.__Internal*)native)->aboutInfo);
+        }
+
         public AboutInfo AboutInfo { get; }
     }
 }

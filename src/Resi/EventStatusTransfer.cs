@@ -7,6 +7,15 @@ namespace ProPresenterCore.ProCore.Interop.Resi
     /// </summary>
     public class EventStatusTransfer : Transfer
     {
+        /// <summary>
+        /// Reads the event-status record that follows the common transfer header.
+        /// </summary>
+        internal unsafe EventStatusTransfer(ProResiTransfer.__Internal* native)
+            : base(ToSuccess(native->success), native->type)
+        {
+            Status = new EventStatus(((ProResiTransferEventStatus.__Internal*)native)->status);
+        }
+
         public EventStatus Status { get; }
     }
 }

@@ -15,8 +15,8 @@ namespace ProPresenterCore.ProCore.Interop.Triggering.Transfers {
         /// <inheritdoc />
         public unsafe LookTransfer(ProLookTransfer.__Internal* native) {
             this._native = native;
-            // The look ID is read from the liveID field, which Apply later overwrites with LiveID.
-            this.LookID = *(Guid*) native->liveID;
+            // The look ID is read from the record's lookID; Apply writes LiveID through liveID.
+            this.LookID = *(Guid*) &native->lookID;
             this.LookName = StringMarshalling.StringFromCString(native->lookName);
         }
 

@@ -15,7 +15,7 @@ namespace ProPresenterCore.ProCore.Interop.Triggering.Transfers {
         public unsafe MaskSlideTransfer(ProMaskSlideTransfer.__Internal* native) {
             this._native = native;
             // The mask ID is the only input; the mask slide is the output.
-            this.MaskID = *(Guid*)native->maskID;
+            this.MaskID = *(Guid*)&native->maskID;
         }
         
         private unsafe ProMaskSlideTransfer.__Internal* _native = null;

@@ -1,5 +1,6 @@
 using System;
 using ProPresenterCore.ProCore.Interop.Triggering.Types;
+using ProPresenterCore.ProCore.Interop.Utility;
 
 namespace ProPresenterCore.ProCore.Interop.Triggering.Transfers {
     /// <summary>
@@ -40,5 +41,19 @@ namespace ProPresenterCore.ProCore.Interop.Triggering.Transfers {
         public string NextSlideNotes { set; get; }
 
         public string NextSlideRTFNotes { set; get; }
+
+        /// <summary>
+        /// Writes every text as a C string from the transfer allocator; a null text is written as a
+        /// null pointer.
+        /// </summary>
+        internal override unsafe void Apply() {
+            this._native->currentText = StringMarshalling.StringToCString(this.CurrentSlideText);
+            this._native->currentNotes = StringMarshalling.StringToCString(this.CurrentSlideNotes);
+            this._native->currentRTFNotes = StringMarshalling.StringToCString(this.CurrentSlideRTFNotes);
+            *(Guid*) &this._native->nextID = this.NextSlideID;
+            this._native->nextText = StringMarshalling.StringToCString(this.NextSlideText);
+            this._native->nextNotes = StringMarshalling.StringToCString(this.NextSlideNotes);
+            this._native->nextRTFNotes = StringMarshalling.StringToCString(this.NextSlideRTFNotes);
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace ProPresenterCore.ProCore.Interop.Triggering.Transfers {
         public unsafe SlideElementTransfer(ProSlideElementTransfer.__Internal* native) {
             this._native = native;
 
-            this.ElementID = *(Guid*) native->elementID;
+            this.ElementID = *(Guid*) &native->elementID;
             this.ElementLayer = native->elementLayer;
             this.StageMessage = StringMarshalling.StringFromCString(native->stageMessage);
             // Native times are in seconds.
@@ -42,8 +42,8 @@ namespace ProPresenterCore.ProCore.Interop.Triggering.Transfers {
             this.AudioLooping = native->audioLooping == 1;
             this.SlideLink = new ResourceAddress(native->slideLink);
             this.ActivePlaylistItemLink = new ResourceAddress(native->activePlaylistItemLink);
-            // Copies the native text reveal ID as given.
-            this.TextRevealIndex = native->textRevealId;
+            // Copies the native text reveal index as given.
+            this.TextRevealIndex = (int) native->textRevealIndex;
         }
 
         public Vector RenderOffset { get; set; }
