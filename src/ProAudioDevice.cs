@@ -142,5 +142,78 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = global::System.IntPtr.Zero;
         }
+
+        public ProDeviceType DeviceType
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->deviceType;
+            }
+        }
+
+        /// <summary>
+        /// Read from the record's inline character array, as is the name.
+        /// </summary>
+        public string DeviceID
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->deviceID));
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->name));
+            }
+        }
+
+        public ProAudioDeviceType AudioDeviceType
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->audioDeviceType;
+            }
+        }
+
+        public int ChannelCount
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->channelCount;
+            }
+        }
+
+        public int FormatCount
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->formatCount;
+            }
+        }
+
+        /// <summary>
+        /// The first FormatCount entries of the record's inline array of formats.
+        /// </summary>
+        public NativeFixedArray<ProAudioFormat, ProAudioFormat.__Internal> Formats
+        {
+            get
+            {
+                return new NativeFixedArray<ProAudioFormat, ProAudioFormat.__Internal>(ProAudioFormat.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->formats), (int) ((__Internal*)__Instance)->formatCount);
+            }
+        }
+
+        /// <summary>
+        /// The first ChannelCount entries of the record's inline array of channels.
+        /// </summary>
+        public NativeFixedArray<ProAudioChannel, ProAudioChannel.__Internal> Channels
+        {
+            get
+            {
+                return new NativeFixedArray<ProAudioChannel, ProAudioChannel.__Internal>(ProAudioChannel.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->channels), (int) ((__Internal*)__Instance)->channelCount);
+            }
+        }
     }
 }

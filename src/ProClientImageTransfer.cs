@@ -102,5 +102,60 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = IntPtr.Zero;
         }
+
+        public ProTriggerTransferType Type
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->type;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->type = value;
+            }
+        }
+
+        public uint Width
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->width;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->width = value;
+            }
+        }
+
+        public uint Height
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->height;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->height = value;
+            }
+        }
+
+        /// <summary>
+        /// The image's pixels; they are not copied, so they must outlive the call they are passed to.
+        /// </summary>
+        public IntPtr Pixels
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->pixels;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->pixels = value;
+            }
+        }
     }
 }

@@ -1509,7 +1509,11 @@ namespace ProPresenterCore.ProCore.Interop
 
 		public void SendLinkActionResponse(HandlerOut response)
 		{
-
+			var protoApiOut = new ProApiOut
+			{
+				HandlerOut = response
+			};
+			SendProtoAPIOut(protoApiOut);
 		}
 
 		[Obsolete("Use the call that takes proto directly.", error: true)]

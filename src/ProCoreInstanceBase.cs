@@ -1038,6 +1038,16 @@ namespace ProPresenterCore.ProCore.Interop
             return __ret;
         }
         
+        public global::ProPresenterCore.ProCore.Interop.ProResult NetStartListener(ref ushort port)
+        {
+            fixed (ushort* __port0 = &port)
+            {
+                var __arg0 = __port0;
+                var __ret = ProCoreInstanceBase.__Internal.NetStartListener((__Instance + __PointerAdjustment), __arg0);
+                return __ret;
+            }
+        }
+        
         public global::ProPresenterCore.ProCore.Interop.ProResult NetStopListener()
         {
             var __ret = ProCoreInstanceBase.__Internal.NetStopListener((__Instance + __PointerAdjustment));
@@ -1204,6 +1214,20 @@ namespace ProPresenterCore.ProCore.Interop
         {
             var __ret = ProCoreInstanceBase.__Internal.DestroyTimecodeCapture((__Instance + __PointerAdjustment));
             return __ret;
+        }
+        
+        public global::ProPresenterCore.ProCore.Interop.ProResult GetTimecodeTime(ref double time, ref int state)
+        {
+            fixed (double* __time0 = &time)
+            {
+                var __arg0 = __time0;
+                fixed (int* __state1 = &state)
+                {
+                    var __arg1 = __state1;
+                    var __ret = ProCoreInstanceBase.__Internal.GetTimecodeTime((__Instance + __PointerAdjustment), __arg0, __arg1);
+                    return __ret;
+                }
+            }
         }
         
         public global::ProPresenterCore.ProCore.Interop.ProResult EnableTimecodeMonitor(bool enable)

@@ -221,6 +221,7 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = IntPtr.Zero;
         }
+
         /// <summary>
         /// The version record is stored by value: setting it copies the given record into this block.
         /// </summary>

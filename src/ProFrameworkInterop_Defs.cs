@@ -190,6 +190,115 @@ namespace ProPresenterCore.ProCore.Interop
                 public double FixedElementField;
             }
         }
+
+        public bool IsTransportable
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->isTransportable != 0;
+            }
+        }
+
+        public bool IsPlaying
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->isPlaying != 0;
+            }
+        }
+
+        public bool WillAutoAdvance
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->willAutoAdvance != 0;
+            }
+        }
+
+        public bool IsOnStageScreensOnly
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->isOnStageScreensOnly != 0;
+            }
+        }
+
+        public bool IsScrubbing
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->isScrubbing != 0;
+            }
+        }
+
+        public double PlaybackRate
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->playbackRate;
+            }
+        }
+
+        public double Fps
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->fps;
+            }
+        }
+
+        public double TimeElapsed
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->timeElapsed;
+            }
+        }
+
+        public double TimeRemaining
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->timeRemaining;
+            }
+        }
+
+        /// <summary>
+        /// One value per audio channel, AudioChannelCount in all.
+        /// </summary>
+        public double[] PeakVolume
+        {
+            get
+            {
+                var __count = (int) ((__Internal*)__Instance)->audioChannelCount;
+                var __values = &((__Internal*)__Instance)->peakVolume.FixedElementField;
+                var __array = new double[__count];
+                for (var i = 0; i < __count; i++)
+                    __array[i] = __values[i];
+                return __array;
+            }
+        }
+
+        public double[] RmsVolume
+        {
+            get
+            {
+                var __count = (int) ((__Internal*)__Instance)->audioChannelCount;
+                var __values = &((__Internal*)__Instance)->rmsVolume.FixedElementField;
+                var __array = new double[__count];
+                for (var i = 0; i < __count; i++)
+                    __array[i] = __values[i];
+                return __array;
+            }
+        }
+
+        public uint AudioChannelCount
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->audioChannelCount;
+            }
+        }
     }
 
     /// <summary>
@@ -331,6 +440,67 @@ namespace ProPresenterCore.ProCore.Interop
                 public double FixedElementField;
             }
         }
+
+        /// <summary>
+        /// Read from the record's inline character array.
+        /// </summary>
+        public string DeviceID
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->deviceID));
+            }
+        }
+
+        public int ChannelCount
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->channelCount;
+            }
+        }
+
+        /// <summary>
+        /// One value per channel, ChannelCount in all, as in PeakVolume and IsClipped.
+        /// </summary>
+        public double[] RmsVolume
+        {
+            get
+            {
+                var __count = (int) ((__Internal*)__Instance)->channelCount;
+                var __values = &((__Internal*)__Instance)->rmsVolume.FixedElementField;
+                var __array = new double[__count];
+                for (var i = 0; i < __count; i++)
+                    __array[i] = __values[i];
+                return __array;
+            }
+        }
+
+        public double[] PeakVolume
+        {
+            get
+            {
+                var __count = (int) ((__Internal*)__Instance)->channelCount;
+                var __values = &((__Internal*)__Instance)->peakVolume.FixedElementField;
+                var __array = new double[__count];
+                for (var i = 0; i < __count; i++)
+                    __array[i] = __values[i];
+                return __array;
+            }
+        }
+
+        public bool[] IsClipped
+        {
+            get
+            {
+                var __count = (int) ((__Internal*)__Instance)->channelCount;
+                var __values = &((__Internal*)__Instance)->isClipped.FixedElementField;
+                var __array = new bool[__count];
+                for (var i = 0; i < __count; i++)
+                    __array[i] = __values[i] != 0;
+                return __array;
+            }
+        }
     }
 
     /// <summary>
@@ -434,6 +604,41 @@ namespace ProPresenterCore.ProCore.Interop
             /// </summary>
             [FieldOffset(264)]
             internal global::System.IntPtr modeDescription;
+        }
+
+        /// <summary>
+        /// Read from the record's inline character array, as is the mode description.
+        /// </summary>
+        public string DeviceID
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->deviceID));
+            }
+        }
+
+        public bool HasSignal
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->hasSignal != 0;
+            }
+        }
+
+        public int CurrentMode
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->currentMode;
+            }
+        }
+
+        public string ModeDescription
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->modeDescription));
+            }
         }
     }
 
@@ -568,6 +773,94 @@ namespace ProPresenterCore.ProCore.Interop
             /// </summary>
             [FieldOffset(80)]
             internal ulong totalBytesOnDisk;
+        }
+
+        public Guid StreamID
+        {
+            get
+            {
+                return *(Guid*) &((__Internal*)__Instance)->streamID;
+            }
+        }
+
+        public ProScreenCaptureState State
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->state;
+            }
+        }
+
+        public ProScreenCaptureStreamStatus StreamStatus
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->streamStatus;
+            }
+        }
+
+        public ProScreenCaptureDiskStatus DiskStatus
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->diskStatus;
+            }
+        }
+
+        public string FileName
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(((__Internal*)__Instance)->fileName);
+            }
+        }
+
+        public double CurrentRecordTime
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->currentRecordTime;
+            }
+        }
+
+        public int DroppedFrames
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->droppedFrames;
+            }
+        }
+
+        public double PercentDroppedFrames
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->percentDroppedFrames;
+            }
+        }
+
+        public double BitRate
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->bitRate;
+            }
+        }
+
+        public ulong FreeBytesOnDisk
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->freeBytesOnDisk;
+            }
+        }
+
+        public ulong TotalBytesOnDisk
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->totalBytesOnDisk;
+            }
         }
     }
 
@@ -864,6 +1157,156 @@ namespace ProPresenterCore.ProCore.Interop
             [FieldOffset(6708)]
             internal uint supportsExternalAlphaKey;
         }
+
+        public ProDeviceType DeviceType
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->deviceType;
+            }
+        }
+
+        /// <summary>
+        /// Read from the record's inline character array, as are the other names.
+        /// </summary>
+        public string DeviceID
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->deviceID));
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->name));
+            }
+        }
+
+        public ProVideoDeviceType VideoDeviceType
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->videoDeviceType;
+            }
+        }
+
+        public int ModeCount
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->modeCount;
+            }
+        }
+
+        public int CurrentMode
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->currentMode;
+            }
+        }
+
+        public string DeviceName
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->deviceName));
+            }
+        }
+
+        public string VendorID
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->vendorID));
+            }
+        }
+
+        public string ModelName
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->modelName));
+            }
+        }
+
+        public string SerialNumber
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->serialNumber));
+            }
+        }
+
+        /// <summary>
+        /// The first ModeCount entries of the record's inline array of modes.
+        /// </summary>
+        public NativeFixedArray<ProVideoMode, ProVideoMode.__Internal> Modes
+        {
+            get
+            {
+                return new NativeFixedArray<ProVideoMode, ProVideoMode.__Internal>(ProVideoMode.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->modes), (int) ((__Internal*)__Instance)->modeCount);
+            }
+        }
+
+        public bool IsPrimaryMonitor
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->isPrimaryMonitor != 0;
+            }
+        }
+
+        public ProRect SystemFrame
+        {
+            get
+            {
+                return ProRect.__CreateInstance(new IntPtr(&((__Internal*)__Instance)->systemFrame));
+            }
+        }
+
+        public uint SystemID
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->systemID;
+            }
+        }
+
+        public bool SupportsAlphaKey
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->supportsAlphaKey != 0;
+            }
+        }
+
+        public bool SupportsAlphaKeyBlending
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->supportsAlphaKeyBlending != 0;
+            }
+        }
+
+        public bool SupportsInternalAlphaKey
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->supportsInternalAlphaKey != 0;
+            }
+        }
+
+        public bool SupportsExternalAlphaKey
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->supportsExternalAlphaKey != 0;
+            }
+        }
     }
 
     /// <summary>
@@ -961,6 +1404,30 @@ namespace ProPresenterCore.ProCore.Interop
             [FieldOffset(8)]
             internal global::ProPresenterCore.ProCore.Interop.ProAudioFormatType type;
         }
+
+        public int SampleRate
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->sampleRate;
+            }
+        }
+
+        public int BitDepth
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->bitDepth;
+            }
+        }
+
+        public ProAudioFormatType Type
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->type;
+            }
+        }
     }
 
     /// <summary>
@@ -1054,6 +1521,17 @@ namespace ProPresenterCore.ProCore.Interop
             /// </summary>
             [FieldOffset(0)]
             internal global::System.IntPtr name;
+        }
+
+        /// <summary>
+        /// Read from the record's inline character array.
+        /// </summary>
+        public string Name
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->name));
+            }
         }
     }
 }

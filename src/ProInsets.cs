@@ -121,6 +121,7 @@ namespace ProPresenterCore.ProCore.Interop
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
         public float Left
         {
             get

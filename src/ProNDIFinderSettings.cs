@@ -110,6 +110,7 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = IntPtr.Zero;
         }
+
         public bool ShowLocalSources
         {
             get

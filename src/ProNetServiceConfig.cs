@@ -114,5 +114,60 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = IntPtr.Zero;
         }
+
+        public bool RemoteStageEnabled
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->remoteStageEnabled != 0;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->remoteStageEnabled = (uint) (value ? 1 : 0);
+            }
+        }
+
+        /// <summary>
+        /// Sent to the engine as a UTF-8 C string from the transfer allocator.
+        /// </summary>
+        public string RemoteStagePassword
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(((__Internal*)__Instance)->remoteStagePassword);
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->remoteStagePassword = global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringToCString(value);
+            }
+        }
+
+        public bool RemoteWebEnabled
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->remoteWebEnabled != 0;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->remoteWebEnabled = (uint) (value ? 1 : 0);
+            }
+        }
+
+        public bool SlaveTriggerEnabled
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->slaveTriggerEnabled != 0;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->slaveTriggerEnabled = (uint) (value ? 1 : 0);
+            }
+        }
     }
 }

@@ -116,5 +116,21 @@ namespace ProPresenterCore.ProCore.Interop
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        public float X
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->x;
+            }
+        }
+
+        public float Y
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->y;
+            }
+        }
     }
 }

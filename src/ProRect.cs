@@ -116,5 +116,21 @@ namespace ProPresenterCore.ProCore.Interop
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        public ProPoint Origin
+        {
+            get
+            {
+                return ProPoint.__CreateInstance(new IntPtr(&((__Internal*)__Instance)->origin));
+            }
+        }
+
+        public ProSize Size
+        {
+            get
+            {
+                return ProSize.__CreateInstance(new IntPtr(&((__Internal*)__Instance)->size));
+            }
+        }
     }
 }

@@ -115,5 +115,21 @@ namespace ProPresenterCore.ProCore.Interop
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        public float Width
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->width;
+            }
+        }
+
+        public float Height
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->height;
+            }
+        }
     }
 }

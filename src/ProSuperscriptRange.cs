@@ -105,5 +105,31 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = IntPtr.Zero;
         }
+
+        public uint StartIndex
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->startIndex;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->startIndex = value;
+            }
+        }
+
+        public uint EndIndex
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->endIndex;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->endIndex = value;
+            }
+        }
     }
 }

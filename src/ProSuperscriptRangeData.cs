@@ -106,5 +106,30 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = IntPtr.Zero;
         }
+
+        public uint RangeCount
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->rangeCount;
+            }
+
+            set
+            {
+                ((__Internal*)__Instance)->rangeCount = value;
+            }
+        }
+
+        /// <summary>
+        /// The first RangeCount entries of the record's inline array of ranges; each can be set
+        /// through its own properties.
+        /// </summary>
+        public NativeFixedArray<ProSuperscriptRange, ProSuperscriptRange.__Internal> Ranges
+        {
+            get
+            {
+                return new NativeFixedArray<ProSuperscriptRange, ProSuperscriptRange.__Internal>(ProSuperscriptRange.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->ranges), (int) ((__Internal*)__Instance)->rangeCount);
+            }
+        }
     }
 }

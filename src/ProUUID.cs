@@ -114,6 +114,7 @@ namespace ProPresenterCore.ProCore.Interop
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
         /// <summary>
         /// The 16 bytes of the id; setting it copies the first 16 bytes of the given array.
         /// </summary>

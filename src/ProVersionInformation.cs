@@ -125,6 +125,7 @@ namespace ProPresenterCore.ProCore.Interop
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
         public int MajorVersion
         {
             get

@@ -174,5 +174,163 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = global::System.IntPtr.Zero;
         }
+
+        public ProDeviceType DeviceType
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->deviceType;
+            }
+        }
+
+        /// <summary>
+        /// Read from the record's inline character array, as are the other names.
+        /// </summary>
+        public string DeviceID
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->deviceID));
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->name));
+            }
+        }
+
+        public ProVideoDeviceType VideoDeviceType
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->videoDeviceType;
+            }
+        }
+
+        public int ModeCount
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->modeCount;
+            }
+        }
+
+        public int CurrentMode
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->currentMode;
+            }
+        }
+
+        public string DeviceName
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->deviceName));
+            }
+        }
+
+        public string VendorID
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->vendorID));
+            }
+        }
+
+        public string ModelName
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->modelName));
+            }
+        }
+
+        public string SerialNumber
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->serialNumber));
+            }
+        }
+
+        /// <summary>
+        /// The first ModeCount entries of the record's inline array of modes.
+        /// </summary>
+        public NativeFixedArray<ProVideoMode, ProVideoMode.__Internal> Modes
+        {
+            get
+            {
+                return new NativeFixedArray<ProVideoMode, ProVideoMode.__Internal>(ProVideoMode.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->modes), (int) ((__Internal*)__Instance)->modeCount);
+            }
+        }
+
+        public bool IsActive
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->isActive != 0;
+            }
+        }
+
+        public bool HasSignal
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->hasSignal != 0;
+            }
+        }
+
+        public bool SupportsAutoModeSelection
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->supportsAutoModeSelection != 0;
+            }
+        }
+
+        public bool SupportsAudio
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->supportsAudio != 0;
+            }
+        }
+
+        public int AudioChannelCount
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->audioChannelCount;
+            }
+        }
+
+        public int AudioFormatCount
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->audioFormatCount;
+            }
+        }
+
+        public NativeFixedArray<ProAudioFormat, ProAudioFormat.__Internal> AudioFormats
+        {
+            get
+            {
+                return new NativeFixedArray<ProAudioFormat, ProAudioFormat.__Internal>(ProAudioFormat.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->audioFormats), (int) ((__Internal*)__Instance)->audioFormatCount);
+            }
+        }
+
+        public NativeFixedArray<ProAudioChannel, ProAudioChannel.__Internal> AudioChannels
+        {
+            get
+            {
+                return new NativeFixedArray<ProAudioChannel, ProAudioChannel.__Internal>(ProAudioChannel.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->audioChannels), (int) ((__Internal*)__Instance)->audioChannelCount);
+            }
+        }
     }
 }

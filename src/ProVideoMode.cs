@@ -107,5 +107,48 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = IntPtr.Zero;
         }
+
+        public int Width
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->width;
+            }
+        }
+
+        public int Height
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->height;
+            }
+        }
+
+        public float FrameRate
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->frameRate;
+            }
+        }
+
+        public bool Interlaced
+        {
+            get
+            {
+                return ((__Internal*)__Instance)->interlaced != 0;
+            }
+        }
+
+        /// <summary>
+        /// Read from the record's inline character array.
+        /// </summary>
+        public string Name
+        {
+            get
+            {
+                return global::ProPresenterCore.ProCore.Interop.Utility.StringMarshalling.StringFromCString(new IntPtr(&((__Internal*)__Instance)->name));
+            }
+        }
     }
 }

@@ -104,6 +104,7 @@ namespace ProPresenterCore.ProCore.Interop
                 Marshal.FreeHGlobal(__Instance);
             __Instance = IntPtr.Zero;
         }
+
         public IntPtr Buffer
         {
             get
