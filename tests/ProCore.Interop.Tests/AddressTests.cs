@@ -44,6 +44,17 @@ namespace ProCore.Interop.Tests
         }
 
         [Fact]
+        public void HandlesAreEqualByRawValueAndNeverEqualToNull()
+        {
+            var handle = new TriggerHandle(3);
+
+            Assert.True(handle == new TriggerHandle(3) && handle.Equals((object) new TriggerHandle(3)));
+            Assert.True(handle != new TriggerHandle(4));
+            Assert.False(handle == null || handle.Equals(null) || (TriggerHandle) null == null);
+            Assert.Equal(new TriggerHandle(3).GetHashCode(), handle.GetHashCode());
+        }
+
+        [Fact]
         public void ResourceAddressReadsItsFieldsAndItsInlineTrigger()
         {
             var resource = Guid.NewGuid();

@@ -88,6 +88,30 @@ namespace ProCore.Interop.Tests
         }
 
         [Fact]
+        public void TheCreateInfoReachesTheEngineAsItWasSet()
+        {
+            ProMessageCallback onMessage = (type, message, userData) => { };
+            using var createInfo = new ProCoreInstanceCreateInfo
+            {
+                VersionInformation = new ProVersionInformation { MajorVersion = 7, MinorVersion = 9, PatchVersion = 1, Build = 42 },
+                RenderStatsLevel = ProCoreRenderStatsLevel.Advanced,
+                MessageCallback = onMessage
+            };
+            createInfo.NdiFinderSettings.ShowLocalSources = true;
+            createInfo.NdiFinderSettings.Groups = "Stage,Foyer";
+            var address = IntPtr.Zero;
+
+            Assert.Equal(ProResult.Success, ProCoreInstanceBase.__Internal.CreateInstance(createInfo.__Instance, IntPtr.Zero, new IntPtr(&address)));
+
+            var seen = ((ProCoreInstanceBase.__Internal*) address)->createInfo;
+            Assert.Equal((7, 9, 1, 42), (seen.versionInformation.majorVersion, seen.versionInformation.minorVersion, seen.versionInformation.patchVersion, seen.versionInformation.build));
+            Assert.Equal(ProCoreRenderStatsLevel.Advanced, seen.renderStatsLevel);
+            Assert.Equal(Marshal.GetFunctionPointerForDelegate(onMessage), seen.messageCallback);
+            Assert.Equal((1u, "Stage,Foyer"), (seen.ndiFinderSettings.showLocalSources, Marshal.PtrToStringUTF8(seen.ndiFinderSettings.groups)));
+            ProCoreInstanceBase.__Internal.DestroyInstance(address);
+        }
+
+        [Fact]
         public void TheListenerAndTimecodeEntriesPassTheirOutParameters()
         {
             var address = IntPtr.Zero;
