@@ -47,9 +47,9 @@ namespace ProPresenterCore.ProCore.Interop
         /// </summary>
         public static unsafe void InitializeGPU(string appName)
         {
-            // The name is encoded as UTF-8 with no terminating zero byte added, so the native side
-            // receives the bytes exactly as GetBytes produced them.
-            var __bytes0 = global::System.Text.Encoding.UTF8.GetBytes(appName);
+            // The name is encoded as UTF-8 with a terminating zero byte, since the native side
+            // takes a plain C string.
+            var __bytes0 = global::System.Text.Encoding.UTF8.GetBytes(appName + "\0");
             // Pinning stops the garbage collector from moving the byte array while native code
             // reads it; the pointer is only valid inside this block.
             fixed (byte* __appName0 = __bytes0)

@@ -199,7 +199,7 @@ namespace ProPresenterCore.ProCore.Interop
 
 			// The UTF-8 bytes are pinned only for the length of the create call, so the engine may
 			// read the path during that call but must not keep the pointer.
-			fixed (byte* installPathPointer = Encoding.UTF8.GetBytes(installPath))
+			fixed (byte* installPathPointer = Encoding.UTF8.GetBytes(installPath + "\0"))
 			{
 				var address = IntPtr.Zero;
 
@@ -295,10 +295,7 @@ namespace ProPresenterCore.ProCore.Interop
 			CatchException(() =>
 			{
 				var address = new TriggerAddress(rawAddress);
-				// OperationHandler is invoked without a null check, so an unset handler throws.
-				// CatchException stops that exception from crossing into native code, but it also
-				// means the handle free below is skipped for that call.
-				OperationHandler.Invoke(address, opState);
+				OperationHandler?.Invoke(address, opState);
 
 				if (opState == ProOperationState.Released)
 				{
@@ -326,7 +323,7 @@ namespace ProPresenterCore.ProCore.Interop
 					updateInfo = ResourceUpdateInfo.FromNative((ProResourceUpdateInfo.__Internal*)rawUpdateInfo.ToPointer());
 				}
 
-				ResourceHandler.Invoke(address, resourceState, updateInfo);
+				ResourceHandler?.Invoke(address, resourceState, updateInfo);
 			});
 		}
 
@@ -537,8 +534,8 @@ namespace ProPresenterCore.ProCore.Interop
 
 		public new unsafe ProResult MigrateDocument(string oldFilePath, string newFilePath, ProMigrationType migrationType)
 		{
-			fixed (byte* oldFilePathPointer = Encoding.UTF8.GetBytes(oldFilePath))
-			fixed (byte* newFilePathPointer = Encoding.UTF8.GetBytes(newFilePath))
+			fixed (byte* oldFilePathPointer = Encoding.UTF8.GetBytes(oldFilePath + "\0"))
+			fixed (byte* newFilePathPointer = Encoding.UTF8.GetBytes(newFilePath + "\0"))
 			{
 				return base.MigrateDocument((IntPtr)oldFilePathPointer, (IntPtr)newFilePathPointer, migrationType);
 			}
@@ -643,7 +640,7 @@ namespace ProPresenterCore.ProCore.Interop
 		/// <returns>Whether the operation was successful or not.</returns>
 		public new unsafe ProResult ShowIdentificationOverlay(string deviceID)
 		{
-			fixed (byte* deviceIDPointer = Encoding.UTF8.GetBytes(deviceID))
+			fixed (byte* deviceIDPointer = Encoding.UTF8.GetBytes(deviceID + "\0"))
 			{
 				return base.ShowIdentificationOverlay((IntPtr)deviceIDPointer);
 			}
@@ -1215,7 +1212,7 @@ namespace ProPresenterCore.ProCore.Interop
 		/// <returns>The status.</returns>
 		public unsafe ProResult ResiSetProcessLocation(string processLocation)
 		{
-			fixed (byte* processLocationStrPtr = System.Text.Encoding.UTF8.GetBytes(processLocation))
+			fixed (byte* processLocationStrPtr = System.Text.Encoding.UTF8.GetBytes(processLocation + "\0"))
 			{
 				return ResiSetProcessLocation((IntPtr) processLocationStrPtr);
 			}
@@ -1227,7 +1224,7 @@ namespace ProPresenterCore.ProCore.Interop
 		/// <returns>The status.</returns>
 		public unsafe ProResult ResiSetAccessToken(string accessToken)
 		{
-			fixed (byte* accessTokenStrPtr = System.Text.Encoding.UTF8.GetBytes(accessToken))
+			fixed (byte* accessTokenStrPtr = System.Text.Encoding.UTF8.GetBytes(accessToken + "\0"))
 			{
 				return ResiSetAccessToken((IntPtr) accessTokenStrPtr);
 			}
@@ -1344,7 +1341,7 @@ namespace ProPresenterCore.ProCore.Interop
 
 		public unsafe ProResult SendStageMessage(string stageMessage)
 		{
-			fixed (byte* stageMessagePtr = Encoding.UTF8.GetBytes(stageMessage))
+			fixed (byte* stageMessagePtr = Encoding.UTF8.GetBytes(stageMessage + "\0"))
 			{
 				return base.SendStageMessage((IntPtr) stageMessagePtr);
 			}

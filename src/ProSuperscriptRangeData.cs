@@ -12,8 +12,8 @@ namespace ProPresenterCore.ProCore.Interop
     public unsafe class ProSuperscriptRangeData : global::System.IDisposable
     {
         /// <summary>
-        /// The declared size is 36 bytes even though the count at offset 0 and the pointer at
-        /// offset 4 fill only 12 on a 64-bit process; the native side must agree on this layout.
+        /// The count at offset 0 is followed by an inline array of four 8-byte ranges at offset 4,
+        /// 36 bytes in all, as the native side lays it out.
         /// </summary>
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Explicit, Size = 36)]
         public struct __Internal
@@ -22,7 +22,7 @@ namespace ProPresenterCore.ProCore.Interop
             internal uint rangeCount;
 
             [global::System.Runtime.InteropServices.FieldOffset(4)]
-            internal global::System.IntPtr ranges;
+            internal fixed byte ranges[32];
         }
 
         public global::System.IntPtr __Instance { get; protected set; }
@@ -94,7 +94,7 @@ namespace ProPresenterCore.ProCore.Interop
         }
 
         /// <summary>
-        /// Only this block is freed; the array that ranges points to is left as it is.
+        /// Frees the block, with the ranges it holds inline, when this wrapper allocated it.
         /// </summary>
         public virtual void Dispose(bool disposing)
         {
@@ -128,7 +128,7 @@ namespace ProPresenterCore.ProCore.Interop
         {
             get
             {
-                return new NativeFixedArray<ProSuperscriptRange, ProSuperscriptRange.__Internal>(ProSuperscriptRange.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->ranges), (int) ((__Internal*)__Instance)->rangeCount);
+                return new NativeFixedArray<ProSuperscriptRange, ProSuperscriptRange.__Internal>(ProSuperscriptRange.__CreateInstance, new IntPtr(((__Internal*)__Instance)->ranges), (int) ((__Internal*)__Instance)->rangeCount);
             }
         }
     }

@@ -44,13 +44,14 @@ namespace ProCore.Interop.Tests
         }
 
         [Fact]
-        public void HandlesAreEqualByRawValueAndNeverEqualToNull()
+        public void HandlesAreEqualByRawValueAndOnlyNullEqualsNull()
         {
             var handle = new TriggerHandle(3);
 
             Assert.True(handle == new TriggerHandle(3) && handle.Equals((object) new TriggerHandle(3)));
             Assert.True(handle != new TriggerHandle(4));
-            Assert.False(handle == null || handle.Equals(null) || (TriggerHandle) null == null);
+            Assert.False(handle == null || handle.Equals(null) || (TriggerHandle) null != null);
+            Assert.True(handle != null && (TriggerHandle) null == null);
             Assert.Equal(new TriggerHandle(3).GetHashCode(), handle.GetHashCode());
         }
 

@@ -46,21 +46,18 @@ namespace ProPresenterCore.ProCore.Interop.Triggering.Types {
         /// Determines if two handles are equal.
         /// </summary>
         /// <remarks>
-        /// The raw values of the handles are used to determine equality; if either handle
-        /// is <c>null</c> the handles are not equal.
+        /// The raw values of the handles are used to determine equality; two <c>null</c>
+        /// handles are equal, and a <c>null</c> handle is not equal to any other handle.
         /// </remarks>
         /// <param name="lhs">The left hand side handle</param>
         /// <param name="rhs">The right hand side handle</param>
         /// <returns>True if the given handles are equal.</returns>
         public static bool operator==(TriggerHandle lhs, TriggerHandle rhs) {
-            // If either side is null the result is false, even when both sides are null.
-            return !(rhs is null) && !(lhs is null) && lhs.RawValue == rhs.RawValue;
+            return lhs is null ? rhs is null : lhs.Equals(rhs);
         }
         
         public static bool operator!=(TriggerHandle lhs, TriggerHandle rhs) {
-            // If either side is null the result is also false, so != is not always the negation of
-            // ==.
-            return !(lhs is null) && !(rhs is null) && lhs.RawValue != rhs.RawValue;
+            return !(lhs == rhs);
         }
     }
 }
