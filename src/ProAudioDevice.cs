@@ -201,7 +201,7 @@ namespace ProPresenterCore.ProCore.Interop
         {
             get
             {
-                return new NativeFixedArray<ProAudioFormat, ProAudioFormat.__Internal>(ProAudioFormat.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->formats), (int) ((__Internal*)__Instance)->formatCount);
+                return new NativeFixedArray<ProAudioFormat, ProAudioFormat.__Internal>(ProAudioFormat.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->formats), ((__Internal*)__Instance)->formatCount);
             }
         }
 
@@ -212,7 +212,7 @@ namespace ProPresenterCore.ProCore.Interop
         {
             get
             {
-                return new NativeFixedArray<ProAudioChannel, ProAudioChannel.__Internal>(ProAudioChannel.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->channels), (int) ((__Internal*)__Instance)->channelCount);
+                return new NativeFixedArray<ProAudioChannel, ProAudioChannel.__Internal>(ProAudioChannel.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->channels), ((__Internal*)__Instance)->channelCount);
             }
         }
     }

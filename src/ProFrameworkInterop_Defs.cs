@@ -158,13 +158,13 @@ namespace ProPresenterCore.ProCore.Interop
             /// named; the other elements are reached by pointer from it.
             /// </summary>
             [FieldOffset(56)]
-            internal __Internal.bb peakVolume;
+            internal __Internal.PeakVolumeBuffer peakVolume;
 
             /// <summary>
             /// Bytes 568 to 1079, another 64 doubles, the same shape as peakVolume.
             /// </summary>
             [FieldOffset(568)]
-            internal __Internal.bc rmsVolume;
+            internal __Internal.RmsVolumeBuffer rmsVolume;
 
             /// <summary>
             /// Ends at byte 1084. The remaining 4 bytes pad the record to 1088.
@@ -178,14 +178,14 @@ namespace ProPresenterCore.ProCore.Interop
             /// </summary>
             [StructLayout(LayoutKind.Sequential, Size = 512)]
             [global::System.Runtime.CompilerServices.UnsafeValueType]
-            public unsafe struct bb
+            public unsafe struct PeakVolumeBuffer
             {
                 public double FixedElementField;
             }
 
             [StructLayout(LayoutKind.Sequential, Size = 512)]
             [global::System.Runtime.CompilerServices.UnsafeValueType]
-            public unsafe struct bc
+            public unsafe struct RmsVolumeBuffer
             {
                 public double FixedElementField;
             }
@@ -404,38 +404,38 @@ namespace ProPresenterCore.ProCore.Interop
             /// Bytes 264 to 775 hold 64 doubles of RMS level.
             /// </summary>
             [FieldOffset(264)]
-            internal __Internal.bd rmsVolume;
+            internal __Internal.RmsVolumeBuffer rmsVolume;
 
             /// <summary>
             /// Bytes 776 to 1287 hold 64 doubles of peak level.
             /// </summary>
             [FieldOffset(776)]
-            internal __Internal.be peakVolume;
+            internal __Internal.PeakVolumeBuffer peakVolume;
 
             /// <summary>
             /// Bytes 1288 to 1543 are 256 bytes, which is 64 uints. That matches the 64 slots of
             /// each volume array.
             /// </summary>
             [FieldOffset(1288)]
-            internal __Internal.bf isClipped;
+            internal __Internal.IsClippedBuffer isClipped;
 
             [StructLayout(LayoutKind.Sequential, Size = 256)]
             [global::System.Runtime.CompilerServices.UnsafeValueType]
-            public unsafe struct bf
+            public unsafe struct IsClippedBuffer
             {
                 public uint FixedElementField;
             }
 
             [StructLayout(LayoutKind.Sequential, Size = 512)]
             [global::System.Runtime.CompilerServices.UnsafeValueType]
-            public unsafe struct be
+            public unsafe struct PeakVolumeBuffer
             {
                 public double FixedElementField;
             }
 
             [StructLayout(LayoutKind.Sequential, Size = 512)]
             [global::System.Runtime.CompilerServices.UnsafeValueType]
-            public unsafe struct bd
+            public unsafe struct RmsVolumeBuffer
             {
                 public double FixedElementField;
             }
@@ -467,7 +467,7 @@ namespace ProPresenterCore.ProCore.Interop
         {
             get
             {
-                var __count = (int) ((__Internal*)__Instance)->channelCount;
+                var __count = ((__Internal*)__Instance)->channelCount;
                 var __values = &((__Internal*)__Instance)->rmsVolume.FixedElementField;
                 var __array = new double[__count];
                 for (var i = 0; i < __count; i++)
@@ -480,7 +480,7 @@ namespace ProPresenterCore.ProCore.Interop
         {
             get
             {
-                var __count = (int) ((__Internal*)__Instance)->channelCount;
+                var __count = ((__Internal*)__Instance)->channelCount;
                 var __values = &((__Internal*)__Instance)->peakVolume.FixedElementField;
                 var __array = new double[__count];
                 for (var i = 0; i < __count; i++)
@@ -493,7 +493,7 @@ namespace ProPresenterCore.ProCore.Interop
         {
             get
             {
-                var __count = (int) ((__Internal*)__Instance)->channelCount;
+                var __count = ((__Internal*)__Instance)->channelCount;
                 var __values = &((__Internal*)__Instance)->isClipped.FixedElementField;
                 var __array = new bool[__count];
                 for (var i = 0; i < __count; i++)
@@ -1248,7 +1248,7 @@ namespace ProPresenterCore.ProCore.Interop
         {
             get
             {
-                return new NativeFixedArray<ProVideoMode, ProVideoMode.__Internal>(ProVideoMode.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->modes), (int) ((__Internal*)__Instance)->modeCount);
+                return new NativeFixedArray<ProVideoMode, ProVideoMode.__Internal>(ProVideoMode.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->modes), ((__Internal*)__Instance)->modeCount);
             }
         }
 

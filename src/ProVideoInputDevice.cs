@@ -265,7 +265,7 @@ namespace ProPresenterCore.ProCore.Interop
         {
             get
             {
-                return new NativeFixedArray<ProVideoMode, ProVideoMode.__Internal>(ProVideoMode.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->modes), (int) ((__Internal*)__Instance)->modeCount);
+                return new NativeFixedArray<ProVideoMode, ProVideoMode.__Internal>(ProVideoMode.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->modes), ((__Internal*)__Instance)->modeCount);
             }
         }
 
@@ -321,7 +321,7 @@ namespace ProPresenterCore.ProCore.Interop
         {
             get
             {
-                return new NativeFixedArray<ProAudioFormat, ProAudioFormat.__Internal>(ProAudioFormat.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->audioFormats), (int) ((__Internal*)__Instance)->audioFormatCount);
+                return new NativeFixedArray<ProAudioFormat, ProAudioFormat.__Internal>(ProAudioFormat.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->audioFormats), ((__Internal*)__Instance)->audioFormatCount);
             }
         }
 
@@ -329,7 +329,7 @@ namespace ProPresenterCore.ProCore.Interop
         {
             get
             {
-                return new NativeFixedArray<ProAudioChannel, ProAudioChannel.__Internal>(ProAudioChannel.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->audioChannels), (int) ((__Internal*)__Instance)->audioChannelCount);
+                return new NativeFixedArray<ProAudioChannel, ProAudioChannel.__Internal>(ProAudioChannel.__CreateInstance, new IntPtr(&((__Internal*)__Instance)->audioChannels), ((__Internal*)__Instance)->audioChannelCount);
             }
         }
     }
