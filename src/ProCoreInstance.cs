@@ -622,13 +622,13 @@ namespace ProPresenterCore.ProCore.Interop
 			}
 		}
 		
-		public void UpdateNDIFinderSettings(bool nDIShowSources, string nDIReceiveGroups, string nDIAdditionalSearchIPs)
+		public void UpdateNDIFinderSettings(bool ndiShowSources, string ndiReceiveGroups, string ndiAdditionalSearchIPs)
 		{
 			var settings = new ProNDIFinderSettings
 			{
-				ShowLocalSources = nDIShowSources,
-				Groups = nDIReceiveGroups,
-				ExtraIPs = nDIAdditionalSearchIPs
+				ShowLocalSources = ndiShowSources,
+				Groups = ndiReceiveGroups,
+				ExtraIPs = ndiAdditionalSearchIPs
 			};
 			UpdateNDIFinderSettings(settings);
 		}
@@ -696,7 +696,7 @@ namespace ProPresenterCore.ProCore.Interop
 				return ProResult.Success;
 			}
 
-			var result = RemoveDeviceChangedCallback(deviceType, System.IntPtr.Zero, _deviceCallbacks[deviceType]);
+			var result = RemoveDeviceChangedCallback(deviceType, IntPtr.Zero, _deviceCallbacks[deviceType]);
 			_deviceCallbacks.Remove(deviceType);
 
 			return result;
@@ -830,17 +830,17 @@ namespace ProPresenterCore.ProCore.Interop
 		/// Enumerate available transitions.
 		/// </summary>
 		/// <returns>The status.</returns>
-		/// <param name="effectTransition">Completion.</param>
+		/// <param name="transitionAction">Completion.</param>
 		[SuppressMessage("ReSharper", "AccessToModifiedClosure")]
-		public unsafe ProResult EnumerateAvailableTransitions(Action<Transition> effectTransition)
+		public unsafe ProResult EnumerateAvailableTransitions(Action<Transition> transitionAction)
 		{
 			ProEnumerateTransitionsCallback callback =
 				(transitionDataPointer, transitionDataSize, userData) =>
 				{
-					var effect = new Transition();
+					var transition = new Transition();
 					var stream = new UnmanagedMemoryStream((byte*)transitionDataPointer.ToPointer(), transitionDataSize);
-					effect.MergeFrom(stream);
-					effectTransition(effect);
+					transition.MergeFrom(stream);
+					transitionAction(transition);
 				};
 
 			return InvokeWithCallbacks(()=> base.EnumerateAvailableTransitions(IntPtr.Zero, callback), callback);
@@ -1137,13 +1137,12 @@ namespace ProPresenterCore.ProCore.Interop
 		{
 			ProScreenCaptureCodecCallback codecsCallback = (nativePtr, count, userData) =>
 			{
-				var itemCount = count;
 				var result = new List<ProScreenCaptureCodec>();
 				// A null array pointer yields an empty array for the callback instead of skipping
 				// the callback.
 				if(nativePtr != null)
 				{
-					for (int i = 0; i < itemCount; i++)
+					for (int i = 0; i < count; i++)
 					{
 						// A copy failure skips that one codec and logs it, so the callback may
 						// receive fewer than count entries.
@@ -1212,7 +1211,7 @@ namespace ProPresenterCore.ProCore.Interop
 		/// <returns>The status.</returns>
 		public unsafe ProResult ResiSetProcessLocation(string processLocation)
 		{
-			fixed (byte* processLocationStrPtr = System.Text.Encoding.UTF8.GetBytes(processLocation + "\0"))
+			fixed (byte* processLocationStrPtr = Encoding.UTF8.GetBytes(processLocation + "\0"))
 			{
 				return ResiSetProcessLocation((IntPtr) processLocationStrPtr);
 			}
@@ -1224,7 +1223,7 @@ namespace ProPresenterCore.ProCore.Interop
 		/// <returns>The status.</returns>
 		public unsafe ProResult ResiSetAccessToken(string accessToken)
 		{
-			fixed (byte* accessTokenStrPtr = System.Text.Encoding.UTF8.GetBytes(accessToken + "\0"))
+			fixed (byte* accessTokenStrPtr = Encoding.UTF8.GetBytes(accessToken + "\0"))
 			{
 				return ResiSetAccessToken((IntPtr) accessTokenStrPtr);
 			}
@@ -1237,7 +1236,7 @@ namespace ProPresenterCore.ProCore.Interop
 
 		public unsafe ProResult ResiEnumerateDestinationGroups(Action<DestinationGroup> callback)
 		{			
-			ProEnumerateResiDestinationGroups destinatioGroupsCallback =
+			ProEnumerateResiDestinationGroups destinationGroupsCallback =
 				(nativePtr, userData) =>
 				{					
 					// The wrapper reads directly from native memory that is only valid during this
@@ -1246,7 +1245,7 @@ namespace ProPresenterCore.ProCore.Interop
 					callback(group);
 				};
 
-			return InvokeWithCallbacks(() => ResiEnumerateDestinationGroups(IntPtr.Zero, destinatioGroupsCallback), destinatioGroupsCallback);
+			return InvokeWithCallbacks(() => ResiEnumerateDestinationGroups(IntPtr.Zero, destinationGroupsCallback), destinationGroupsCallback);
 		}
 
 		public unsafe ProResult ResiEnumerateEncoderProfiles(Action<EncoderProfile> callback)
@@ -1349,24 +1348,24 @@ namespace ProPresenterCore.ProCore.Interop
 
 		public unsafe void InitializeWSCallbacks()
 		{
-			var connectedWaypoint = new ProWSConnectedCallback((ulong h, IntPtr matchCriteria, ProNetworkEndpointType endpointType, void** unused) =>
+			var connectedCallback = new ProWSConnectedCallback((ulong h, IntPtr matchCriteria, ProNetworkEndpointType endpointType, void** unused) =>
 			{
 				// The engine expects a nonzero value to accept the connection. With no handler set
 				// the result is null, which counts as a refusal.
 				return (ConnectedWSCallback?.Invoke(h, endpointType) == true) ? (uint)1 : 0;
 			});
 
-			var disconnectedWaypoint = new ProWSDisconnectedCallback((ulong h, ProNetworkEndpointType endpointType, IntPtr unused, IntPtr userData) =>
+			var disconnectedCallback = new ProWSDisconnectedCallback((ulong h, ProNetworkEndpointType endpointType, IntPtr unused, IntPtr userData) =>
 			{
 				DisconnectedWSCallback?.Invoke(h);
 			});
 
-			var messageWaypoint = new ProWSMessageCallback((ulong h, ProNetworkEndpointType endpointType, IntPtr unused, IntPtr userData, IntPtr messageData, IntPtr resultData) =>
+			var messageCallback = new ProWSMessageCallback((ulong h, ProNetworkEndpointType endpointType, IntPtr unused, IntPtr userData, IntPtr messageData, IntPtr resultData) =>
 			{
 				// The incoming message data and the result slot are both native structs owned by
 				// the engine; they are read and written in place through raw pointers and are only
 				// valid for the duration of this call.
-				var messageDataPtr = ((ProWSMessageData.__Internal*)messageData);
+				var messageDataPtr = (ProWSMessageData.__Internal*)messageData;
 				(ProWSDataType, byte[]?) response;
 
 				switch (messageDataPtr->dataType)
@@ -1452,9 +1451,9 @@ namespace ProPresenterCore.ProCore.Interop
 			// The three delegates are retained before they are registered so the native layer
 			// never holds a pointer to a collectable delegate. They are never released here, so
 			// they live until the instance is disposed.
-			RetainCallbacks(connectedWaypoint, disconnectedWaypoint, messageWaypoint);
+			RetainCallbacks(connectedCallback, disconnectedCallback, messageCallback);
 
-			NetSetWSCallbacks(IntPtr.Zero, connectedWaypoint, disconnectedWaypoint, messageWaypoint);
+			NetSetWSCallbacks(IntPtr.Zero, connectedCallback, disconnectedCallback, messageCallback);
 		}
 
 		public ProResult SendNetworkAPICommand(NetworkAPI command)
