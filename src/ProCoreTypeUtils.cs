@@ -218,7 +218,7 @@ namespace ProPresenterCore.ProCore.Interop
         DirectX = 2
     }
 
-    #region class  ResourceType
+    #region class  ProResourceType
 
     public enum ProResourceType
     {

@@ -16,7 +16,7 @@ namespace ProPresenterCore.ProCore.Interop
 		internal unsafe SlideOnStageOnlyUpdateInfo(ProSlideOnStageDisplayOnlyUpdateInfo.__Internal* native)
 		{
 			// Any nonzero native value counts as stage only.
-			StageOnly = native->stageOnly != 0 ? true : false;
+			StageOnly = native->stageOnly != 0;
 		}
 	}
 }

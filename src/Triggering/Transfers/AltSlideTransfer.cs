@@ -52,7 +52,7 @@ namespace ProPresenterCore.ProCore.Interop.Triggering.Transfers {
         private unsafe ProAltSlideTransfer.__Internal* _native = null;
 
         /// <summary>
-        /// The altenative slide to be used.
+        /// The alternative slide to be used.
         /// </summary>
         public Slide AltSlide { get; set; }
 
